@@ -8,10 +8,10 @@ namespace MatrixGenerator
     {
         private OpenTK.Matrix3 rot = OpenTK.Matrix3.Identity;
         private OpenTK.Matrix3 view = OpenTK.Matrix3.Identity;
-        private OpenTK.Matrix3 view2 = OpenTK.Matrix3.Identity;
+        private OpenTK.Matrix3 rotatedView = OpenTK.Matrix3.Identity;
         private float scale = 0.8f;
-        private float scale2 = 1f;
-        private float scale3 = 1.2f;
+        private float rotatedAxisScale = 1f;
+        private float labelScale = 1.2f;
         private System.Drawing.Point offset = new System.Drawing.Point(-4, -8);
         public RotationMatrixView()
         {
@@ -26,9 +26,9 @@ namespace MatrixGenerator
             set
             {
                 this.rot = value;
-                // view2 caches view * rot for OnPaint; both setters must recompute it, or the
+                // rotatedView caches view * rot for OnPaint; both setters must recompute it, or the
                 // rotated axes are drawn with a stale matrix.
-                this.view2 = this.view * this.rot;
+                this.rotatedView = this.view * this.rot;
                 // Refresh repaints at once rather than waiting for the next paint message.
                 this.Refresh();
             }
@@ -43,7 +43,7 @@ namespace MatrixGenerator
             set
             {
                 this.view = value;
-                this.view2 = this.view * this.rot;
+                this.rotatedView = this.view * this.rot;
                 this.Refresh();
             }
         }
@@ -59,9 +59,9 @@ namespace MatrixGenerator
             OpenTK.Vector3 v1 = Multiply(this.view, vector1);
             OpenTK.Vector3 v2 = Multiply(this.view, vector2);
             OpenTK.Vector3 v3 = Multiply(this.view, vector3);
-            OpenTK.Vector3 v12 = Multiply(view2, vector1) * scale2;
-            OpenTK.Vector3 v22 = Multiply(view2, vector2) * scale2;
-            OpenTK.Vector3 v32 = Multiply(view2, vector3) * scale2;
+            OpenTK.Vector3 v12 = Multiply(rotatedView, vector1) * rotatedAxisScale;
+            OpenTK.Vector3 v22 = Multiply(rotatedView, vector2) * rotatedAxisScale;
+            OpenTK.Vector3 v32 = Multiply(rotatedView, vector3) * rotatedAxisScale;
             System.Drawing.Point p0 = new System.Drawing.Point(this.Width / 2, this.Height / 2);
             e.Graphics.DrawLine(System.Drawing.Pens.Red, p0, project(v1));
             e.Graphics.DrawLine(System.Drawing.Pens.Green, p0, project(v2));
@@ -70,9 +70,9 @@ namespace MatrixGenerator
             e.Graphics.DrawLine(System.Drawing.Pens.Lime, p0, project(v22));
             e.Graphics.DrawLine(System.Drawing.Pens.SkyBlue, p0, project(v32));
             // Labels sit 1.2 times beyond each rotated axis tip so they don't overlap the line.
-            var p12 = project(v12 * scale3);
-            var p22 = project(v22 * scale3);
-            var p32 = project(v32 * scale3);
+            var p12 = project(v12 * labelScale);
+            var p22 = project(v22 * labelScale);
+            var p32 = project(v32 * labelScale);
             // offset nudges the text box up and left, since DrawString anchors at its top-left
             // corner.
             p12 = new System.Drawing.Point(p12.X + offset.X, p12.Y + offset.Y);
