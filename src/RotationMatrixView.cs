@@ -100,10 +100,9 @@ namespace MatrixGenerator
         /// </summary>
         public static OpenTK.Vector3 Multiply(OpenTK.Matrix3 matrix, OpenTK.Vector3 vector3)
         {
-            var vector3_1 = new OpenTK.Vector3(vector3.X * matrix.Column0.X + vector3.Y * matrix.Column1.X + vector3.Z * matrix.Column2.X,
+            return new OpenTK.Vector3(vector3.X * matrix.Column0.X + vector3.Y * matrix.Column1.X + vector3.Z * matrix.Column2.X,
                 vector3.X * matrix.Column0.Y + vector3.Y * matrix.Column1.Y + vector3.Z * matrix.Column2.Y,
                 vector3.X * matrix.Column0.Z + vector3.Y * matrix.Column1.Z + vector3.Z * matrix.Column2.Z);
-            return vector3_1;
         }
     }
 }
